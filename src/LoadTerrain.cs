@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Clones both terrain prefabs at start so they can be switched on and off together.
+/// </summary>
+public class LoadTerrain : MonoBehaviour 
+{
+	public GameObject[] prefs;                                                  // список объектов
+    /// <summary>
+    /// Fixed at two slots; prefs needs at least two entries or Start throws.
+    /// </summary>
+    private GameObject[] _prefs = new GameObject[2];                            // список клонов
+
+	void Start ()
+    {
+        _prefs[0] = Instantiate(prefs[0]);                                      // клонируем объекты
+        _prefs[1] = Instantiate(prefs[1]);
+	}
+    public void DisActiveTerrain()                                              // метод дизактивации объектов в цикле
+    {
+        for(int i = 0; i< _prefs.Length; i++)
+        {
+            _prefs[i].SetActive(false);
+        }
+    }
+    public void ActiveTerrain()                                                 // метод активации объектов в цикле
+    {
+        for (int i = 0; i < _prefs.Length; i++)
+        {
+            _prefs[i].SetActive(true);
+        }
+    }
+}
