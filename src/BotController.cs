@@ -124,7 +124,7 @@ public class BotController : MonoBehaviour
     void Update()
     {
         // Outside GameState.Game everything pauses, including the corpse timer.
-        if (gm.gameState == GameState.Game)
+        if (gm.gameState == GameManager.GameState.Game)
         {
             if (!isded)
             {

@@ -110,7 +110,7 @@ public class DinoBotController : MonoBehaviour
 			Object.FindObjectOfType<LANRIDORFlurry> ().pSetEventStr ("User Lose");
 		}
 		if (isStarted && isAlive) {                             // если запущен и жив
-			// These three prefabs turn their back to the player and move away instead of charging.
+			// These three prefabs turn their back to the player and step backwards, so they close in too.
 			if (this.name == "triceratops(Clone)" || this.name == "brontosaurus(Clone)" || this.name == "parasaurolophus(Clone)") {                                             // если конкретный динозавр
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (-player.transform.position + transform.position), Time.deltaTime * 1); // поворачиваем спиной к игроку
                 // The step is per physics tick, not scaled by time: speed 1 moves 2 units every
