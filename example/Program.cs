@@ -46,9 +46,8 @@ public static class Program
         switch (a[0])
         {
             case "load":
-                // The load happens at the end of a frame; the new scene then plays its first frame.
+                // The scene loads at the end of this frame and plays its first frame.
                 Application.LoadLevel(int.Parse(a[1]));
-                Host.Frame();
                 Host.Frame();
                 return "loaded scene " + a[1];
             case "run":

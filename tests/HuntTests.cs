@@ -260,11 +260,16 @@ public class HuntTests : Play
     public void PauseAndNavigation()
     {
         Hunt(2);
-        Do("send Loader Pause");
+        Do("send Loader Pause", "run 1");
         Assert.Equal(0, Time.timeScale);
         Do("send Loader PauseOff");
         Assert.Equal(1, Time.timeScale);
-        Do("send Loader PlayAgain", "run 0.1");
+
+        // The lose panel's button: PauseOff, then PlayAgain of the same level.
+        All<DinoBotController>()[0].transform.position = new Vector3(0, 0, 5);
+        Do("run 0.1", "send Loader PauseOff", "send Loader PlayAgain", "run 0.1");
+        Assert.False(Shown("Canvas/Panel_Loose"));
+        Assert.Equal(1, Time.timeScale);
         Assert.Equal(2, All<DinoBotController>().Length);
         Do("send Loader Goto_Shop", "run 0.1");
         Assert.True(Shown("Canvas/Panel_Shop") && !Shown("Canvas/Panel_Main"));

@@ -112,6 +112,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // What a command did between frames (a click, a message) ends its frame first.
+            EndOfFrame();
             float dt = 1f / 60;
             Time.frameCount++;
             Time.deltaTime = dt * Time.timeScale;
@@ -138,6 +140,12 @@ namespace UnityEngine
                 if (!Live(r.owner)) routines.Remove(r);
                 else if (Time.frameCount > r.frame && Time.time >= r.at && !Step(r)) routines.Remove(r);
             }
+            EndOfFrame();
+        }
+
+        // Destroys, then a scene load, as Unity does them at the end of a frame.
+        static void EndOfFrame()
+        {
             foreach (GameObject go in destroyQueue.ToArray()) Kill(go);
             destroyQueue.Clear();
             if (pendingScene >= 0)
