@@ -37,8 +37,6 @@ namespace UnityEngine
             else Host.Enable(this);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)Add(typeof(T)); }
-
         public T GetComponent<T>() where T : Component { return (T)components.Find(c => c is T); }
 
         internal Component Add(Type type)
@@ -98,7 +96,7 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component
     {
@@ -152,11 +150,10 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z, Space.Self); }
 
+        /// <summary>Turns about the object's own axes.</summary>
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
         {
-            Quaternion turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-            if (relativeTo == Space.Self) localRotation = localRotation * turn;
-            else rotation = turn * rotation;
+            localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         /// <summary>Moves along the object's own axes.</summary>
