@@ -43,10 +43,7 @@ namespace UnityEngine
         /// <summary>A fresh start: no scene, no saved prefs, time at zero, Random seeded.</summary>
         public static void Reset(int seed)
         {
-            foreach (GameObject go in roots.ToArray()) Kill(go);
-            roots.Clear();
-            routines.Clear();
-            destroyQueue.Clear();
+            Unload();
             PlayerPrefs.values.Clear();
             Log.Clear();
             Time.timeScale = 1;
@@ -94,14 +91,20 @@ namespace UnityEngine
         /// <summary>Destroys the current scene and builds scene index; its active objects wake.</summary>
         public static void Load(int index)
         {
-            foreach (GameObject go in roots.ToArray()) Kill(go);
-            roots.Clear();
-            routines.Clear();
-            destroyQueue.Clear();
+            Unload();
             building = true;
             try { scenes[index](); }
             finally { building = false; }
             foreach (GameObject go in roots.ToArray()) Enable(go);
+        }
+
+        // Destroys every object of the scene, its coroutines and pending destroys.
+        static void Unload()
+        {
+            foreach (GameObject go in roots.ToArray()) Kill(go);
+            roots.Clear();
+            routines.Clear();
+            destroyQueue.Clear();
         }
 
         /// <summary>Plays seconds of game time at 60 frames a second.</summary>
