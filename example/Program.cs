@@ -93,13 +93,13 @@ public static class Program
     static string Show(GameObject go)
     {
         string s = go.name + ": active=" + go.activeSelf + " position=" + go.transform.position;
-        if (go.GetComponent<Text>() != null) s += " text=\"" + go.GetComponent<Text>().text + "\"";
-        if (go.GetComponent<Bar>() != null) s += " bar=" + go.GetComponent<Bar>().pcur + "/" + go.GetComponent<Bar>().pmax;
-        if (go.GetComponent<Camera>() != null) s += " fieldOfView=" + go.GetComponent<Camera>().fieldOfView;
-        if (go.GetComponent<Ammo>() != null) s += " ammo=" + go.GetComponent<Ammo>().ammoCount + "/" + go.GetComponent<Ammo>().Max_ammoCount;
-        if (go.GetComponent<DinoBotController>() != null) s += " health=" + go.GetComponent<DinoBotController>().healthCurrent;
-        if (go.GetComponent<BotController>() != null) s += " health=" + go.GetComponent<BotController>().healthCurrent;
-        if (go.GetComponent<Animation>() != null) s += " animation=" + go.GetComponent<Animation>().playing;
+        if (go.GetComponent<Text>() is Text text) s += " text=\"" + text.text + "\"";
+        if (go.GetComponent<Bar>() is Bar bar) s += " bar=" + bar.pcur + "/" + bar.pmax;
+        if (go.GetComponent<Camera>() is Camera cam) s += " fieldOfView=" + cam.fieldOfView;
+        if (go.GetComponent<Ammo>() is Ammo ammo) s += " ammo=" + ammo.ammoCount + "/" + ammo.Max_ammoCount;
+        if (go.GetComponent<DinoBotController>() is DinoBotController dino) s += " health=" + dino.healthCurrent;
+        if (go.GetComponent<BotController>() is BotController bot) s += " health=" + bot.healthCurrent;
+        if (go.GetComponent<Animation>() is Animation anim) s += " animation=" + anim.playing;
         return s;
     }
 

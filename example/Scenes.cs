@@ -167,7 +167,8 @@ public static class Scenes
 
     static GameObject Bot(string slot, string kind, float x, float z)
     {
-        GameObject bot = N(At(N(slot), x, z).name + "/" + kind, typeof(Animation), typeof(Collider), typeof(BotController));
+        At(N(slot), x, z);
+        GameObject bot = N(slot + "/" + kind, typeof(Animation), typeof(Collider), typeof(BotController));
         bot.tag = "dino";
         bot.GetComponent<Collider>().radius = 2;
         BotController c = bot.GetComponent<BotController>();

@@ -34,10 +34,10 @@ namespace UnityEngine
                 Collider c = go.GetComponent<Collider>();
                 if (c == null) continue;
                 Vector3 toCentre = c.transform.position - origin;
-                float along = Vector3.Dot(toCentre, d);
-                float miss = Vector3.Dot(toCentre, toCentre) - along * along;
-                float inside = c.radius * c.radius - miss;
-                if (along <= 0 || inside < 0 || Vector3.Dot(toCentre, toCentre) < c.radius * c.radius) continue;
+                float along = Vector3.Dot(toCentre, d), square = Vector3.Dot(toCentre, toCentre);
+                float inside = c.radius * c.radius - (square - along * along);
+                // Behind the origin, missed, or around the origin: no hit.
+                if (along <= 0 || inside < 0 || square < c.radius * c.radius) continue;
                 float distance = along - (float)System.Math.Sqrt(inside);
                 if (distance < best)
                 {
