@@ -54,7 +54,10 @@ public static class Program
                 Host.Run(float.Parse(a[1], CultureInfo.InvariantCulture));
                 return string.Format(CultureInfo.InvariantCulture, "time {0:0.00}, frame {1}", Time.time, Time.frameCount);
             case "click":
-                Get(a[1]).GetComponent<Button>().onClick.Invoke();
+                // A hidden button, or one on a hidden panel, can't be clicked.
+                GameObject button = Get(a[1]);
+                if (!button.active) return "not active";
+                button.GetComponent<Button>().onClick.Invoke();
                 return "clicked " + a[1];
             case "send":
                 object arg = a.Length < 4 ? null : int.TryParse(a[3], out int n) ? n : a[3];
@@ -93,6 +96,7 @@ public static class Program
     static string Show(GameObject go)
     {
         string s = go.name + ": active=" + go.activeSelf + " position=" + go.transform.position;
+        if (!go.transform.rotation.Equals(Quaternion.identity)) s += " rotation=" + go.transform.rotation.eulerAngles;
         if (go.GetComponent<Text>() is Text text) s += " text=\"" + text.text + "\"";
         if (go.GetComponent<Bar>() is Bar bar) s += " bar=" + bar.pcur + "/" + bar.pmax;
         if (go.GetComponent<Camera>() is Camera cam) s += " fieldOfView=" + cam.fieldOfView;
@@ -100,6 +104,9 @@ public static class Program
         if (go.GetComponent<DinoBotController>() is DinoBotController dino) s += " health=" + dino.healthCurrent;
         if (go.GetComponent<BotController>() is BotController bot) s += " health=" + bot.healthCurrent;
         if (go.GetComponent<Animation>() is Animation anim) s += " animation=" + anim.playing;
+        if (go.GetComponent<Animator>() is Animator animator) s += " switch=" + animator.GetInteger("switch");
+        if (go.GetComponent<Renderer>() is Renderer renderer) s += " rendered=" + renderer.enabled;
+        if (go.GetComponent<Rigidbody>() is Rigidbody body) s += " velocity=" + body.velocity + " force=" + body.addedForce + " torque=" + body.addedTorque;
         return s;
     }
 

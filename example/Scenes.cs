@@ -96,7 +96,8 @@ public static class Scenes
 
     static void Hunt()
     {
-        N("Player").tag = "Player";
+        GameObject hunter = N("Player", typeof(PlayerSpawn));
+        hunter.tag = "Player";
         Camera cam = N("Player/FirstPersonCharacter", typeof(Camera)).GetComponent<Camera>();
         Shooting shooting = N("Player/FirstPersonCharacter/Shooting", typeof(Shooting), typeof(AudioSource)).GetComponent<Shooting>();
         string[] guns = { "Pistol", "M4", "SVD", "SRC" };
@@ -154,6 +155,11 @@ public static class Scenes
             spawner.Dinos[i] = dino;
         }
         N("Flurry", typeof(LANRIDORFlurry));
+        // The hunter's spawn places, each more than 10 units from every spawn point (z = 40).
+        N("PlayerSpawn");
+        PlayerSpawn spawn = hunter.GetComponent<PlayerSpawn>();
+        spawn.spawnPlace = All("PlayerSpawn/Place", 3);
+        for (int i = 0; i < 3; i++) At(spawn.spawnPlace[i], 10 * i - 10, 0);
     }
 
     static Bar MakeBar(string path)
@@ -184,7 +190,7 @@ public static class Scenes
     static void Simulator()
     {
         GameObject manager = N("GameManager", typeof(GameManager), typeof(PlayerController));
-        GameObject player = N("velociraptorPlayer", typeof(Animation), typeof(Rigidbody), typeof(PlayerTriggerCollider), typeof(optimizeLOD));
+        GameObject player = N("velociraptorPlayer", typeof(Animation), typeof(Rigidbody), typeof(Collider), typeof(PlayerTriggerCollider), typeof(optimizeLOD));
         player.tag = "playercat";
         player.GetComponent<optimizeLOD>().on = true;
         player.GetComponent<optimizeLOD>().dist = 150;
@@ -235,18 +241,37 @@ public static class Scenes
         pc.L1TR = At(N("L1TR"), 0, 0).transform;
         pc.L2TR = At(N("L2TR"), 200, 0).transform;
 
-        // dinos[] as the levels destroy them: level 2 keeps the two ankylosaurus at 5 and 6.
+        // dinos[] as the levels destroy them, each near the start of the level it serves: level 2
+        // (at L2TR) keeps the two ankylosaurus at 5 and 6, level 5 the parasaurolophus at 7-10 and
+        // level 7 the triceratops at 0-4 (both at L1TR).
         pc.dinos = new GameObject[11];
         for (int i = 0; i < 11; i++)
         {
             string kind = i < 5 ? "triceratops" : i < 7 ? "ankylosaurus" : "parasaurolophus";
-            pc.dinos[i] = Bot("Dino" + i, kind, 200 + 10 * (i - 5), i < 5 || i > 6 ? 80 : 20);
+            pc.dinos[i] = i == 5 || i == 6 ? Bot("Dino" + i, kind, 10 * i + 150, 20) : Bot("Dino" + i, kind, 10 * i - 50, 40);
         }
-        // The mission targets: level 1's velociraptor and level 2's third ankylosaurus.
+        // The scene's own mission targets, within optimizeLOD's 150 of their level's start: level 1's
+        // velociraptor, level 2's third ankylosaurus, then those of levels 3, 4, 6 and 7.
         Bot("Target1", "velociraptor", 0, 20);
         Bot("Target2", "ankylosaurus", 190, 20);
+        Bot("Target3", "brontosaurus", -20, 20);
+        for (int i = 0; i < 3; i++) Bot("Target4_" + i, "carnotaurus", 190 + 10 * i, 50);
+        for (int i = 0; i < 5; i++) Bot("Target6_" + i, "stegosaurus", 180 + 10 * i, 60);
+        for (int i = 0; i < 5; i++) Bot("Target7_" + i, "triceratops", 10 * i - 20, 60);
         At(N("Meat", typeof(Collider)), 3, 3).tag = "food";
         At(N("Car", typeof(Collider)), 0, -40).tag = "car";
+        N("Car/Body", typeof(Renderer));
+
+        // The small components: the car's trigger zone, a crate, a rotating object, a pinned UI
+        // element and an animated model.
+        CarTrigger zone = At(N("CarZone", typeof(Collider), typeof(CarTrigger)), 0, -30).GetComponent<CarTrigger>();
+        zone.car = Host.Find("Car");
+        zone.carm = new[] { Host.Find("Car/Body") };
+        At(N("Crate", typeof(Rigidbody), typeof(Collider), typeof(RotateOnTriggerEnter)), -5, 5);
+        At(N("Rotator", typeof(rotate)), 5, 10);
+        N("Canvas/Pinned", typeof(RectTransform), typeof(CreateOnAwake));
+        GameObject model = At(N("Model", typeof(Animator), typeof(TestAnim)), -5, 10);
+        model.GetComponent<TestAnim>().animator = model.GetComponent<Animator>();
 
         GameManager gm = manager.GetComponent<GameManager>();
         gm.PL = player;

@@ -3,52 +3,28 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+/// <summary>The small components as the simulator (scene 2) and the hunt (scene 1) hold them.</summary>
 public class ComponentTests : Play
 {
-    // A scene of its own, wired before its objects wake.
-    static void Scene(Action build)
-    {
-        Host.Register(9, build);
-        Host.Load(9);
-    }
-
-    static GameObject Touching(string name, string tag)
-    {
-        GameObject go = new GameObject(name, typeof(Collider));
-        go.tag = tag;
-        return go;
-    }
+    const string Player = "velociraptorPlayer";
 
     [Fact]
     public void CarMovesOneUnitPerContactOnceThePlayerCame()
     {
-        Scene(() =>
-        {
-            CarTrigger trigger = new GameObject("Trigger", typeof(CarTrigger)).GetComponent<CarTrigger>();
-            trigger.car = new GameObject("Car");
-            trigger.carm = new[] { new GameObject("Body", typeof(Renderer)) };
-            Touching("Player", "playercat");
-            Touching("Rock", "Untagged");
-        });
-        Assert.False(Get<Renderer>("Body").enabled);
-        Do("touch Trigger Rock");
-        Assert.Equal(0, Obj("Car").transform.position.z);
-        Do("touch Trigger Player", "touch Trigger Rock");
-        Assert.Equal(2, Obj("Car").transform.position.z);
+        Do("load 2");
+        Assert.False(Get<Renderer>("Car/Body").enabled);
+        Do("touch CarZone Meat");
+        Assert.Equal(-40, Obj("Car").transform.position.z);
+        Do("touch CarZone " + Player, "touch CarZone Meat");
+        Assert.Equal(-38, Obj("Car").transform.position.z);
     }
 
     [Fact]
     public void PushAndSpinOnlyOnTheFirstPlayerContact()
     {
-        Scene(() =>
-        {
-            new GameObject("Crate", typeof(Rigidbody), typeof(RotateOnTriggerEnter));
-            Touching("Player", "playercat");
-            Touching("Rock", "Untagged");
-        });
-        Do("touch Crate Rock");
+        Do("load 2", "touch Crate Meat");
         Assert.Equal(0, Get<Rigidbody>("Crate").addedForce.y);
-        Do("touch Crate Player", "touch Crate Player");
+        Do("touch Crate " + Player, "touch Crate " + Player);
         Assert.Equal(1400, Get<Rigidbody>("Crate").addedForce.y);
         Assert.Equal(30000, Get<Rigidbody>("Crate").addedTorque.x);
     }
@@ -56,24 +32,18 @@ public class ComponentTests : Play
     [Fact]
     public void HintRisesAfterSixSecondsAndGoesAfterTen()
     {
-        Scene(() => new GameObject("Hint", typeof(TutorSc)));
-        Do("run 5.9");
-        Assert.Equal(0, Obj("Hint").transform.localPosition.y);
+        Do("load 2", "run 5.9");
+        Assert.Equal(0, Obj("Canvas/Tutorial0").transform.localPosition.y);
         Do("run 1");
-        Assert.InRange(Obj("Hint").transform.localPosition.y, 200, 215);
+        Assert.InRange(Obj("Canvas/Tutorial0").transform.localPosition.y, 200, 215);
         Do("run 3.2");
-        Assert.Null(Obj("Hint"));
+        Assert.Null(Obj("Canvas/Tutorial0"));
     }
 
     [Fact]
     public void AnimatorGetsTheSwitchValueEachFrame()
     {
-        Scene(() =>
-        {
-            GameObject go = new GameObject("Model", typeof(Animator), typeof(TestAnim));
-            go.GetComponent<TestAnim>().animator = go.GetComponent<Animator>();
-        });
-        Do("run 0.05");
+        Do("load 2");
         Assert.Equal(1, Get<Animator>("Model").GetInteger("switch"));
         Get<TestAnim>("Model").value = 4;
         Do("run 0.05");
@@ -83,46 +53,36 @@ public class ComponentTests : Play
     [Fact]
     public void TiltFollowsSineOfTimeAndStopsWhenTimeDoes()
     {
-        Scene(() => new GameObject("Boat", typeof(rotate)));
-        Do("run 1");
+        // load plays the scene's first frame, then 60 more.
+        Do("load 2", "run 1");
         double tilt = 0;
-        for (int i = 1; i <= 60; i++) tilt += Math.Sin(i / 60.0) / 30;
-        Assert.Equal(tilt, Obj("Boat").transform.rotation.eulerAngles.x, 3);
+        for (int i = 1; i <= 61; i++) tilt += Math.Sin(i / 60.0) / 30;
+        Assert.Equal(tilt, Obj("Rotator").transform.rotation.eulerAngles.x, 3);
         Time.timeScale = 0;
         Do("run 1");
-        Assert.Equal(tilt, Obj("Boat").transform.rotation.eulerAngles.x, 3);
+        Assert.Equal(tilt, Obj("Rotator").transform.rotation.eulerAngles.x, 3);
     }
 
     [Fact]
     public void ElementIsPinnedToItsParentsOrigin()
     {
-        Scene(() =>
-        {
-            new GameObject("Panel").transform.position = new Vector3(3, 4, 0);
-            new GameObject("Element", typeof(RectTransform), typeof(CreateOnAwake)).transform.parent = Obj("Panel").transform;
-        });
-        Obj("Element").transform.localPosition = new Vector3(7, 7, 0);
+        Do("load 2");
+        Obj("Canvas/Pinned").transform.localPosition = new Vector3(7, 7, 0);
         Do("run 0.05");
-        Assert.Equal(new Vector3(3, 4, 0), Obj("Element").transform.position);
+        Assert.Equal(Obj("Canvas").transform.position, Obj("Canvas/Pinned").transform.position);
     }
 
     [Fact]
-    public void PlayerSpawnsOnEverySpawnPlaceInTurn()
+    public void HunterSpawnsOnEverySpawnPlaceAcrossSeeds()
     {
-        HashSet<float> places = new HashSet<float>();
+        HashSet<Vector3> places = new HashSet<Vector3>();
         for (int seed = 0; seed < 20; seed++)
         {
-            Host.Reset(seed);
-            Scene(() =>
-            {
-                PlayerSpawn spawn = new GameObject("Player", typeof(PlayerSpawn)).GetComponent<PlayerSpawn>();
-                spawn.spawnPlace = new GameObject[3];
-                for (int i = 0; i < 3; i++) spawn.spawnPlace[i] = new GameObject("Place" + i);
-                for (int i = 0; i < 3; i++) spawn.spawnPlace[i].transform.position = new Vector3(10 * i + 5, 0, 0);
-            });
-            Do("run 0.05");
-            places.Add(Obj("Player").transform.position.x);
+            Program.Start(seed);
+            Do("load 1");
+            places.Add(Obj("Player").transform.position);
         }
-        Assert.Equal(new HashSet<float> { 5, 15, 25 }, places);
+        Vector3[] expected = Array.ConvertAll(Get<PlayerSpawn>("Player").spawnPlace, p => p.transform.position);
+        Assert.Equal(new HashSet<Vector3>(expected), places);
     }
 }

@@ -6,6 +6,7 @@ public class HuntTests : Play
 {
     const string Shop = "Canvas/Panel_Shop/";
     static readonly string[] Backing = { "triceratops(Clone)", "brontosaurus(Clone)", "parasaurolophus(Clone)" };
+    static Vector3 HunterAt { get { return Obj("Player").transform.position; } }
 
     // From the menu, as the level button does.
     static void Hunt(int level)
@@ -121,7 +122,7 @@ public class HuntTests : Play
         Assert.NotNull(Obj("Level(Clone)"));
         Assert.True(Shown("Terrain1(Clone)") && Shown("Terrain2(Clone)"));
         Assert.Equal(3, All<DinoBotController>().Length);
-        Assert.All(All<DinoBotController>(), d => Assert.True(d.transform.position.magnitude > 10));
+        Assert.All(All<DinoBotController>(), d => Assert.True(Vector3.Distance(d.transform.position, HunterAt) > 10));
         Assert.Equal("0 / 3", TextOf("Canvas/BotCounter"));
     }
 
@@ -171,9 +172,9 @@ public class HuntTests : Play
     {
         Hunt(4);
         DinoBotController[] dinos = All<DinoBotController>();
-        Vector3[] start = dinos.Select(d => d.transform.position).ToArray();
+        Vector3[] start = dinos.Select(d => d.transform.position - HunterAt).ToArray();
         Do("run 1");
-        Assert.Equal(start, dinos.Select(d => d.transform.position));
+        Assert.Equal(start, dinos.Select(d => d.transform.position - HunterAt));
 
         // A shot that misses rolls each dinosaur's chance. Three kinds turn their back to the
         // player and step backwards; the others face it and step forwards.
@@ -182,7 +183,7 @@ public class HuntTests : Play
         Do("send Pistol Shoot", "run 3");
         for (int i = 0; i < dinos.Length; i++)
         {
-            Vector3 at = dinos[i].transform.position;
+            Vector3 at = dinos[i].transform.position - HunterAt;
             Assert.True(at.magnitude < start[i].magnitude, dinos[i].name);
             Assert.Equal(Backing.Contains(dinos[i].name), (at + dinos[i].transform.forward).magnitude > at.magnitude);
         }
@@ -266,7 +267,7 @@ public class HuntTests : Play
         Assert.Equal(1, Time.timeScale);
 
         // The lose panel's button: PauseOff, then PlayAgain of the same level.
-        All<DinoBotController>()[0].transform.position = new Vector3(0, 0, 5);
+        All<DinoBotController>()[0].transform.position = HunterAt + new Vector3(0, 0, 5);
         Do("run 0.1", "send Loader PauseOff", "send Loader PlayAgain", "run 0.1");
         Assert.False(Shown("Canvas/Panel_Loose"));
         Assert.Equal(1, Time.timeScale);

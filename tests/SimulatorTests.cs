@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -189,6 +190,26 @@ public class SimulatorTests : Play
         Do("run 0.1");
         Assert.Equal(GameManager.GameState.Win, Gm.gameState);
         Assert.Equal(next, PlayerPrefs.GetInt("LevelCurrent"));
+    }
+
+    // Each mission's scene holds, shown at its start, at least the goal count of its kind; killing
+    // that many wins it.
+    [Theory]
+    [InlineData(3, "brontosaurus", 1)]
+    [InlineData(4, "carnotaurus", 3)]
+    [InlineData(5, "parasaurolophus", 4)]
+    [InlineData(6, "stegosaurus", 5)]
+    [InlineData(7, "triceratops", 10)]
+    public void EachMissionsDinosaursAreThereToWinIt(int level, string kind, int goal)
+    {
+        Sim(level);
+        string[] targets = Host.Roots.Where(r => r.transform.Find(kind) is Transform t && t.gameObject.active).Select(r => r.name + "/" + kind).ToArray();
+        Assert.True(targets.Length >= goal, targets.Length + " " + kind);
+        foreach (string target in targets.Take(goal - 1)) Attack(target, 4);
+        Assert.Equal(GameManager.GameState.Game, Gm.gameState);
+        Attack(targets[goal - 1], 4);
+        Assert.True(Shown("Canvas/PanelWin"));
+        Assert.Equal(level + 1, PlayerPrefs.GetInt("LevelCurrent"));
     }
 
     [Fact]
