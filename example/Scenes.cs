@@ -248,7 +248,8 @@ public static class Scenes
         for (int i = 0; i < 11; i++)
         {
             string kind = i < 5 ? "triceratops" : i < 7 ? "ankylosaurus" : "parasaurolophus";
-            pc.dinos[i] = i == 5 || i == 6 ? Bot("Dino" + i, kind, 10 * i + 150, 20) : Bot("Dino" + i, kind, 10 * i - 50, 40);
+            bool ankylosaurus = kind == "ankylosaurus";
+            pc.dinos[i] = Bot("Dino" + i, kind, 10 * i + (ankylosaurus ? 150 : -50), ankylosaurus ? 20 : 40);
         }
         // The scene's own mission targets, within optimizeLOD's 150 of their level's start: level 1's
         // velociraptor, level 2's third ankylosaurus, then those of levels 3, 4, 6 and 7.
@@ -259,14 +260,14 @@ public static class Scenes
         for (int i = 0; i < 5; i++) Bot("Target6_" + i, "stegosaurus", 180 + 10 * i, 60);
         for (int i = 0; i < 5; i++) Bot("Target7_" + i, "triceratops", 10 * i - 20, 60);
         At(N("Meat", typeof(Collider)), 3, 3).tag = "food";
-        At(N("Car", typeof(Collider)), 0, -40).tag = "car";
-        N("Car/Body", typeof(Renderer));
+        GameObject car = At(N("Car", typeof(Collider)), 0, -40);
+        car.tag = "car";
 
         // The small components: the car's trigger zone, a crate, a rotating object, a pinned UI
         // element and an animated model.
         CarTrigger zone = At(N("CarZone", typeof(Collider), typeof(CarTrigger)), 0, -30).GetComponent<CarTrigger>();
-        zone.car = Host.Find("Car");
-        zone.carm = new[] { Host.Find("Car/Body") };
+        zone.car = car;
+        zone.carm = new[] { N("Car/Body", typeof(Renderer)) };
         At(N("Crate", typeof(Rigidbody), typeof(Collider), typeof(RotateOnTriggerEnter)), -5, 5);
         At(N("Rotator", typeof(rotate)), 5, 10);
         N("Canvas/Pinned", typeof(RectTransform), typeof(CreateOnAwake));
