@@ -109,7 +109,6 @@ public static class Scenes
             Ammo ammo = shooting.guns[i].GetComponent<Ammo>();
             ammo.Max_ammoCount = ammo.ammoCount = rounds[i];
             ammo.damage = damage[i];
-            if (i > 0) Off(shooting.guns[i]);
         }
         shooting.cam = cam;
         shooting.audioclip = new[] { new AudioClip(), new AudioClip() };

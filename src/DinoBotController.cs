@@ -94,9 +94,9 @@ public class DinoBotController : MonoBehaviour
 	
     void FixedUpdate()//каждый шаг рассчета физики
     {
-        // Health must drop below zero, so a hit that lands exactly on 0 does not start Death;
-        // isDone keeps the coroutine from starting twice.
-        if (healthCurrent < 0 && !isDone)                   // если текущее хп меньше 0 и не заверщено
+        // A hit that brings health to 0 or below starts Death; isDone keeps the coroutine from
+        // starting twice.
+        if (healthCurrent <= 0 && !isDone)                   // если текущее хп не больше 0 и не заверщено
         {
             StartCoroutine("Death");                        //начать смерть
 			isAlive=false;                                  // флаг жив = нет
@@ -110,12 +110,12 @@ public class DinoBotController : MonoBehaviour
 			Object.FindObjectOfType<LANRIDORFlurry> ().pSetEventStr ("User Lose");
 		}
 		if (isStarted && isAlive) {                             // если запущен и жив
-			// These three prefabs turn their back to the player and step backwards, so they close in too.
+			// These three prefabs turn their back to the player and move away instead of charging.
 			if (this.name == "triceratops(Clone)" || this.name == "brontosaurus(Clone)" || this.name == "parasaurolophus(Clone)") {                                             // если конкретный динозавр
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (-player.transform.position + transform.position), Time.deltaTime * 1); // поворачиваем спиной к игроку
                 // The step is per physics tick, not scaled by time: speed 1 moves 2 units every
                 // FixedUpdate.
-                transform.position -= transform.forward * speed * 2;                                                                                                        // двигаем назад с учетом скорости динозавра
+                transform.position += transform.forward * speed * 2;                                                                                                        // двигаем прочь от игрока с учетом скорости динозавра
             } else { 
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (player.transform.position - transform.position), Time.deltaTime * 1);// поворачиваем к игроку
                 transform.position += transform.forward * speed * 2;                                                                                                        // двигаем вперед с учетом скорости динозавра

@@ -122,8 +122,8 @@ public class Loader : MonoBehaviour
 		Application.LoadLevel (1);
 	}
 	public void PlayNext(){
-		// Reloads the same scene; the next level is used only because the win already advanced
-		// "currentlevel".
+		// The level after the one just played, never beyond the highest unlocked level.
+		PlayerPrefs.SetInt ("currentlevel", Mathf.Min (botCountMax + 1, PlayerPrefs.GetInt ("maxlvl")));
 		Application.LoadLevel (1);
 	}
 }

@@ -331,7 +331,7 @@ public class PlayerController : MonoBehaviour
             // covers runSpeed/2 per second.
             if (gm.JoyPos.y > 0.0f) { 
                 player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y); 
-            }else if (gm.JoyPos.y < 0.2f){ 
+            }else if (gm.JoyPos.y < 0.0f){ 
  		       animstate=5;     
                 player.transform.Translate(transform.forward * runSpeed * Time.deltaTime * gm.JoyPos.y/2);    
             }

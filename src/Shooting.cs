@@ -59,12 +59,13 @@ public class Shooting : MonoBehaviour {
         }
         // Slot 0 is always owned, whatever was saved.
         BoughtWeapon[0] = 1;
+        WeaponIcons[0].SetActive(true);
 
         transform.GetChild(0).gameObject.active = true;
         // Orange marks the selected slot; the others are reset to white on each switch.
         WeaponIcons[0].GetComponent<Image>().color = new Color32(255, 125, 0,255);
         // This loop also turns child 0 off, so it must be turned back on afterwards.
-        for (int d = 0; d < guns.Length-1; d++)
+        for (int d = 0; d < guns.Length; d++)
             transform.GetChild(d).gameObject.active = false; // выключаем остальное оружие
 
         transform.GetChild(0).gameObject.active = true; // включаем первое оружие

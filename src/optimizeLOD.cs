@@ -37,7 +37,7 @@ public class optimizeLOD : MonoBehaviour
 	
 	void Update ()
 	{
-		if (on){
+		if (on && g.Length > 0){
 	    for (var d = 1; d <= 5; d+=1) 
 	    {
 	    	x+=1;

@@ -140,6 +140,11 @@ public class HuntTests : Play
         Assert.True(Shown("M4") && !Shown("Pistol"));
         Do("send Loader Aim", "click Canvas/Panel_Game/Slot0");
         Assert.True(Shown("Pistol") && !Shown("M4") && !Shown("Canvas/Panel_Game/AIM"));
+
+        // Straight into the hunt with no weapon saved: slot 0 is shown, the last gun put away too.
+        Program.Start(1);
+        Do("load 1");
+        Assert.True(Shown("Canvas/Panel_Game/Icon0") && Shown("Pistol") && !Shown("SRC"));
     }
 
     [Fact]
@@ -168,8 +173,9 @@ public class HuntTests : Play
     }
 
     [Fact]
-    public void DinosaursWaitThenCloseInAndDie()
+    public void DinosaursWaitThenChargeOrFleeAndDie()
     {
+        PlayerPrefs.SetInt("weapon1", 1);
         Hunt(4);
         DinoBotController[] dinos = All<DinoBotController>();
         Vector3[] start = dinos.Select(d => d.transform.position - HunterAt).ToArray();
@@ -177,18 +183,20 @@ public class HuntTests : Play
         Assert.Equal(start, dinos.Select(d => d.transform.position - HunterAt));
 
         // A shot that misses rolls each dinosaur's chance. Three kinds turn their back to the
-        // player and step backwards; the others face it and step forwards.
+        // player and move away; the others face it and close in.
         foreach (DinoBotController d in dinos) d.probability = 100;
         Obj("Player").transform.rotation = Quaternion.Euler(0, 180, 0);
         Do("send Pistol Shoot", "run 3");
         for (int i = 0; i < dinos.Length; i++)
         {
             Vector3 at = dinos[i].transform.position - HunterAt;
-            Assert.True(at.magnitude < start[i].magnitude, dinos[i].name);
+            Assert.Equal(Backing.Contains(dinos[i].name), at.magnitude > start[i].magnitude);
             Assert.Equal(Backing.Contains(dinos[i].name), (at + dinos[i].transform.forward).magnitude > at.magnitude);
         }
 
-        Kill(dinos[0]);
+        // Five M4 rounds of 20 bring its 100 health to exactly 0.
+        Do("click Canvas/Panel_Game/Slot1", "look " + dinos[0].name);
+        for (int i = 0; i < 5; i++) Do("send M4 Shoot");
         Do("run 0.5");
         Assert.Equal("die", dinos[0].GetComponent<Animation>().playing);
         Assert.Equal(4, Loader.botCount);
@@ -227,13 +235,17 @@ public class HuntTests : Play
         Assert.Equal(maxAfter, PlayerPrefs.GetInt("maxlvl"));
         Assert.Equal(level, PlayerPrefs.GetInt("currentlevel"));
         Assert.Equal(100 * level, PlayerPrefs.GetInt("money"));
+
+        // The win panel's PlayNext plays the next level, up to the tenth.
+        Do("send Loader PauseOff", "send Loader PlayNext", "run 0.1");
+        Assert.Equal(System.Math.Min(level + 1, 10), All<DinoBotController>().Length);
     }
 
     [Fact]
     public void ADinosaurWithinTenUnitsLoses()
     {
-        Hunt(1);
-        DinoBotController dino = All<DinoBotController>()[0];
+        Hunt(10);
+        DinoBotController dino = All<DinoBotController>().First(d => !Backing.Contains(d.name));
         Do("look " + dino.name, "send Pistol Shoot", "run 15");
         Assert.True(Shown("Canvas/Panel_Loose"));
         Assert.Equal(0, Time.timeScale);

@@ -140,6 +140,7 @@ namespace UnityEngine
     {
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Abs(float f) { return Math.Abs(f); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
     }
 
     public static class Random
