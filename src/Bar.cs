@@ -9,7 +9,7 @@ public class Bar : MonoBehaviour
     public GameObject BarIndicator;
     public GameObject BarBack;
 
-    private float dx;
+    private float fill;
 
     void Awake()
     {
@@ -20,42 +20,42 @@ public class Bar : MonoBehaviour
     /// Clamps input to 0..pmax before scaling. With pmax 100, 150 gives a full bar and -5 an empty
     /// one.
     /// </summary>
-    public void SetCurrent(int a)
+    public void SetCurrent(int value)
     {
-        if (a < 0)
+        if (value < 0)
         {
             pcur = 0;
         }
-        else if (a > pmax)
+        else if (value > pmax)
         {
             pcur = pmax;
         }
         else
         {
-            pcur = a;
+            pcur = value;
         }
 
-        dx = (float)pcur / pmax;
-        if (dx > 1)
+        fill = (float)pcur / pmax;
+        if (fill > 1)
         {
-            dx = 1;
+            fill = 1;
         }
-        else if (dx < 0)
+        else if (fill < 0)
         {
-            dx = 0;
+            fill = 0;
         }
-        BarIndicator.transform.localScale = new Vector3(dx, 1f, 1f);
+        BarIndicator.transform.localScale = new Vector3(fill, 1f, 1f);
 
     }
 
     /// <summary>
     /// Zero or negative values are ignored so the ratio keeps a positive divisor.
     /// </summary>
-    public void SetMax(int a)
+    public void SetMax(int value)
     {
-        if (a > 0)
+        if (value > 0)
         {
-            pmax = a;
+            pmax = value;
         }
     }
 
@@ -66,16 +66,16 @@ public class Bar : MonoBehaviour
     {
         // Recomputed each frame so direct writes to pcur show too, and clamped because those
         // writes skip SetCurrent.
-        dx = (float)pcur / pmax;
-        if (dx > 1)
+        fill = (float)pcur / pmax;
+        if (fill > 1)
         {
-            dx = 1;
+            fill = 1;
         }
-        else if (dx < 0)
+        else if (fill < 0)
         {
-            dx = 0;
+            fill = 0;
         }
-        BarIndicator.transform.localScale = new Vector3(dx, 1f, 1f);
+        BarIndicator.transform.localScale = new Vector3(fill, 1f, 1f);
 
     }
 }

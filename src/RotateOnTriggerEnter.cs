@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class RotateOnTriggerEnter : MonoBehaviour
 {
-    private bool x = false;
+    private bool pushed = false;
 
     void OnTriggerEnter(Collider col)
 	{
-		// x latches on the first player contact, so the push and spin fire only once.
-		if (!x && col.tag == "playercat") 
+		// pushed latches on the first player contact, so the push and spin fire only once.
+		if (!pushed && col.tag == "playercat") 
 		{
-            x = true;
+            pushed = true;
             GetComponent<Rigidbody>().AddForce(new Vector3(0.0f, 1400f, 0.0f));
             GetComponent<Rigidbody>().AddTorque(new Vector3(30000.0f, 0.0f, 0.0f));
         }

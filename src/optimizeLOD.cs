@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class optimizeLOD : MonoBehaviour 
 {	
-	private int x=0;
+	private int index=0;
 	private int a=0;
 	private int b=0;
 	private int c=0;
 	private int y=0;
 
-	private GameObject[] g;
+	private GameObject[] dinos;
 	private GameObject[] gd;
 	private GameObject[] gr;
 	private GameObject[] gb;
@@ -24,34 +24,34 @@ public class optimizeLOD : MonoBehaviour
 	public int iupd;
 	public int iupd2;
 	public bool on=false;
-	private Vector3 vdist;
+	private Vector3 offset;
 
 	void Awake(){
                                         
 	    // Only finds objects active at Awake, because inactive objects are never returned. Later
 	    // spawns aren't tracked.
-	    g = GameObject.FindGameObjectsWithTag("dino");
+	    dinos = GameObject.FindGameObjectsWithTag("dino");
 
-	    Debug.Log("<color=red>OBJS:"+g.Length+"</color>");
+	    Debug.Log("<color=red>OBJS:"+dinos.Length+"</color>");
 	}
 	
 	void Update ()
 	{
-		if (on && g.Length > 0){
+		if (on && dinos.Length > 0){
 	    for (var d = 1; d <= 5; d+=1) 
 	    {
-	    	x+=1;
-	    	// Wraps the round-robin index, so each object is checked once every g.Length/5 frames.
-	    	if (x>=g.Length)x=0;
-		    if (g[x] != null){ 
-				vdist = g[x].transform.position-transform.position;
-		   		if (g[x].activeSelf){
-		   			if (vdist.magnitude>=dist){
-			      		g[x].SetActive(false);
+	    	index+=1;
+	    	// Wraps the round-robin index, so each object is checked once every dinos.Length/5 frames.
+	    	if (index>=dinos.Length)index=0;
+		    if (dinos[index] != null){ 
+				offset = dinos[index].transform.position-transform.position;
+		   		if (dinos[index].activeSelf){
+		   			if (offset.magnitude>=dist){
+			      		dinos[index].SetActive(false);
 			      	}
 		   		}else{
-		   			if (vdist.magnitude <= dist){
-		     			g[x].SetActive(true);
+		   			if (offset.magnitude <= dist){
+		     			dinos[index].SetActive(true);
 		   			}
 		   		}		      	
 			}
