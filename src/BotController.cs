@@ -23,18 +23,18 @@ public class BotController : MonoBehaviour
     public bool moveback;
 
     private float runSpeed, turnSpeed;
-    private bool isded;
+    private bool isDead;
     private Animation anim;
-    private float dedtimer;
+    private float deadTimer;
     private bool rt;
     private GameManager gm;
     private Vector3 tv;
-    private Quaternion tq;
+    private Quaternion facing;
     private bool fly;
 
     void Awake()
     {
-        dedtimer = 30;
+        deadTimer = 30;
         healthCurrent = healthMax;
         anim = GetComponent<Animation>();
         anim.Play("walk");
@@ -126,7 +126,7 @@ public class BotController : MonoBehaviour
         // Outside GameState.Game everything pauses, including the corpse timer.
         if (gm.gameState == GameManager.GameState.Game)
         {
-            if (!isded)
+            if (!isDead)
             {
                 if (healthCurrent > 0)
                 {
@@ -192,18 +192,18 @@ public class BotController : MonoBehaviour
                         if (dist < distToFollow && agressive)
                         {
                             runSpeed = 4;
-                            transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y, 0f));
+                            transform.rotation = Quaternion.Euler(new Vector3(0f, facing.eulerAngles.y, 0f));
                             // Face the player, then keep only the yaw below so the body stays
                             // upright.
                             transform.rotation = Quaternion.LookRotation(gm.PL.transform.position - transform.position, Vector3.up);
-                            tq = transform.rotation;
+                            facing = transform.rotation;
                             if (!moveback)
                             {
-                                transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y, 0f));
+                                transform.rotation = Quaternion.Euler(new Vector3(0f, facing.eulerAngles.y, 0f));
                             }
                             else
                             {
-                                transform.rotation = Quaternion.Euler(new Vector3(0f, tq.eulerAngles.y + 180f, 0f));
+                                transform.rotation = Quaternion.Euler(new Vector3(0f, facing.eulerAngles.y + 180f, 0f));
                             }
 
                             // Every 10th frame it rolls 0..7. 0 bites if the player is within 7
@@ -253,9 +253,9 @@ public class BotController : MonoBehaviour
                 }
                 else
                 {
-                    // isded makes this branch run once, and later frames only count down the
+                    // isDead makes this branch run once, and later frames only count down the
                     // corpse timer.
-                    isded = true;
+                    isDead = true;
                     GameObject.Find("GameManager").GetComponent<PlayerController>().SoundPlay("soundDie");
                     // Every species gives 100 XP. Brontosaurus and carnotaurus keep their tag
                     // instead of becoming food, and spinosaurus has no kill counter.
@@ -316,9 +316,9 @@ public class BotController : MonoBehaviour
             }
             else
             {
-                // The corpse lasts dedtimer seconds, counted only during GameState.Game.
-                dedtimer -= Time.deltaTime;
-                if (dedtimer < 0)
+                // The corpse lasts deadTimer seconds, counted only during GameState.Game.
+                deadTimer -= Time.deltaTime;
+                if (deadTimer < 0)
                 {
                     Destroy(gameObject);
                 }

@@ -81,12 +81,12 @@ public class PlayerController : MonoBehaviour
     public Transform L2TR;
   
     private GameManager gm;    
-    private float t = 0;
+    private float hungerTimer = 0;
     
     
     private int lvl = 0;
     private float tbtn = 0;
-    private float trft = 0;
+    private float trForwardTimer = 0;
 
     public GameObject[] dinos;
     private GameObject testObj;
@@ -505,8 +505,8 @@ public class PlayerController : MonoBehaviour
         // Every frame the forward marker's depth is restored to 0.4. Once per second it is
         // flattened to 0.01 for that single frame.
         trForward.localScale = new Vector3(0.35f,2.28f,0.4f);
-        trft+=Time.deltaTime;
-        if (trft>1) {trft=0;
+        trForwardTimer+=Time.deltaTime;
+        if (trForwardTimer>1) {trForwardTimer=0;
         trForward.localScale = new Vector3(0.35f,2.28f,0.01f);}
         tbtn+=Time.deltaTime;
         if (tbtn>1) {tbtn=0;
@@ -546,9 +546,9 @@ public class PlayerController : MonoBehaviour
 
             // Every 6 seconds food drops by 1. At zero food, health drops by 1 instead, and food
             // stays clamped at 0.
-            t+=Time.deltaTime;
-            if (t > 6.0f){
-              t = 0;
+            hungerTimer+=Time.deltaTime;
+            if (hungerTimer > 6.0f){
+              hungerTimer = 0;
               foodCurrent-=1; 
               if (foodCurrent <= 0){  
  			    healthCurrent-=1;      
