@@ -25,21 +25,21 @@ public class DinoBotController : MonoBehaviour
 	public AudioClip mainSound;
 	[Header ("Звук Смерти")]
 	public AudioClip secondSound;
-	private bool isRuning;
+	private bool isRunning;
 	private bool isStarted=false;
     private AudioSource audio;
 	private static string dinoname;
 
     void OnEnable()
-    {//вешает Shooting_ShootEvent на ShootEvent (стреляем)
-        Weapon.ShootEvent += Shooting_ShootEvent;
+    {//вешает Weapon_ShootEvent на ShootEvent (стреляем)
+        Weapon.ShootEvent += Weapon_ShootEvent;
     }
 
-    void Shooting_ShootEvent()
+    void Weapon_ShootEvent()
     {
 		// Random.Range with ints excludes the upper bound, so the roll is 0..99 and probability 10
 		// gives a 10% chance per shot; 0 never triggers and 100 always does.
-		if (Random.Range(0,100)<probability && isAlive && !isRuning) {                     // если шанс выпал, является живым и не запущен
+		if (Random.Range(0,100)<probability && isAlive && !isRunning) {                     // если шанс выпал, является живым и не запущен
 
 			isStarted = true;
 			// Prefab identity is taken from the instance name, so renaming a prefab changes which
@@ -56,16 +56,16 @@ public class DinoBotController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike the shot handler, this sets isRuning, so later shots no longer roll the aggro chance.
+	/// Unlike the shot handler, this sets isRunning, so later shots no longer roll the aggro chance.
 	/// </summary>
 	public void starter(){
-		if (!isRuning) {                     // если не запущен
+		if (!isRunning) {                     // если не запущен
 			if (name == "brontosaurus(Clone)") {                        // если название(идентификатор) бронтозавра
 				anim.Play ("walk");
-				isRuning = true;                    //включаем флаг запущен
+				isRunning = true;                    //включаем флаг запущен
 			} else {
 				anim.Play ("run");
-				isRuning = true;                    // включаем флаг
+				isRunning = true;                    // включаем флаг
 			}
 			isStarted = true;
 		}
@@ -142,6 +142,6 @@ public class DinoBotController : MonoBehaviour
     void OnDisable()
     {
 		//отписка от события 
-        Weapon.ShootEvent -= Shooting_ShootEvent;
+        Weapon.ShootEvent -= Weapon_ShootEvent;
     }
 }

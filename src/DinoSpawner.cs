@@ -9,13 +9,13 @@ public class DinoSpawner : MonoBehaviour {
 	private int DinoCount;
 	private void Start(){
 		DinoCount = PlayerPrefs.GetInt ("currentlevel");
-		int a = 0;
+		int spawned = 0;
 		for (int i = 0; i < Spawners.Length; i++) {
 			// With level 3 and 5 spawn points only the first three points are used; with more
 			// levels than points every point gets one dinosaur, fewer than the level number.
-			if (a <= DinoCount - 1) {
+			if (spawned <= DinoCount - 1) {
 				Instantiate (Dinos [Random.Range (0, Dinos.Length)], Spawners [i].transform.position, Quaternion.identity);
-				a++;
+				spawned++;
 			}
 		}
 	}

@@ -9,25 +9,25 @@ public class LoadTerrain : MonoBehaviour
     /// <summary>
     /// Fixed at two slots; prefs needs at least two entries or Start throws.
     /// </summary>
-    private GameObject[] _prefs = new GameObject[2];                            // список клонов
+    private GameObject[] clones = new GameObject[2];                            // список клонов
 
 	void Start ()
     {
-        _prefs[0] = Instantiate(prefs[0]);                                      // клонируем объекты
-        _prefs[1] = Instantiate(prefs[1]);
+        clones[0] = Instantiate(prefs[0]);                                      // клонируем объекты
+        clones[1] = Instantiate(prefs[1]);
 	}
     public void DisActiveTerrain()                                              // метод дизактивации объектов в цикле
     {
-        for(int i = 0; i< _prefs.Length; i++)
+        for(int i = 0; i< clones.Length; i++)
         {
-            _prefs[i].SetActive(false);
+            clones[i].SetActive(false);
         }
     }
     public void ActiveTerrain()                                                 // метод активации объектов в цикле
     {
-        for (int i = 0; i < _prefs.Length; i++)
+        for (int i = 0; i < clones.Length; i++)
         {
-            _prefs[i].SetActive(true);
+            clones[i].SetActive(true);
         }
     }
 }

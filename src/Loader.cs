@@ -43,7 +43,7 @@ public class Loader : MonoBehaviour
 		botCountMax = PlayerPrefs.GetInt ("currentlevel");
 		cam = GameObject.FindGameObjectWithTag ("Player").transform.Find ("FirstPersonCharacter").GetComponent<Camera>();// поиск объекта по тегу в иерархии компонентов (к компонентам добавляем камеру)
 		cam.fieldOfView=60;
-        StartCoroutine("CounterTExt");
+        StartCoroutine("CounterText");
     }
 	void Update(){
 		//проверка на количество уничтоженных врагов
@@ -72,12 +72,12 @@ public class Loader : MonoBehaviour
 
         }
 	}
-    IEnumerator CounterTExt()
+    IEnumerator CounterText()
     {
         BotCounterText.GetComponent<Text>().text = (botCountMax - botCount).ToString() + " / " + botCountMax.ToString();
         yield return new WaitForSeconds(0.1f);
         // Restarts itself, so the counter text refreshes every 0.1 s for the scene's lifetime.
-        StartCoroutine("CounterTExt");
+        StartCoroutine("CounterText");
     }
     public void PauseOff(){
 		UnityEngine.Time.timeScale = 1f;
