@@ -77,7 +77,7 @@ public class Shooting : MonoBehaviour {
             {
                 if (BoughtWeapon[0] == 1)
                 {
-                    for (int d = 0; d < 4; d++)
+                    for (int d = 0; d < BoughtWeapon.Length; d++)
                     {
                         transform.GetChild(d).gameObject.active = false;
                         WeaponIcons[d].GetComponent<Image>().color = new Color32(255, 255, 255,255);
@@ -95,7 +95,7 @@ public class Shooting : MonoBehaviour {
             // Clicks on slots that are not owned are ignored.
             if (cam.fieldOfView == 60&&BoughtWeapon[1]==1)
             {
-                for (int d = 0; d < 4; d++)
+                for (int d = 0; d < BoughtWeapon.Length; d++)
                 {
                     transform.GetChild(d).gameObject.active = false;
                     WeaponIcons[d].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
@@ -109,7 +109,7 @@ public class Shooting : MonoBehaviour {
         {
             if (cam.fieldOfView == 60&&BoughtWeapon[2]==1)
             {
-                for (int d = 0; d < 4; d++)
+                for (int d = 0; d < BoughtWeapon.Length; d++)
                 {
                     transform.GetChild(d).gameObject.active = false;
                     WeaponIcons[d].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
@@ -123,7 +123,7 @@ public class Shooting : MonoBehaviour {
         {
             if (cam.fieldOfView == 60&&BoughtWeapon[3]==1)
             {
-                for (int d = 0; d < 4; d++)
+                for (int d = 0; d < BoughtWeapon.Length; d++)
                 {
                     transform.GetChild(d).gameObject.active = false;
                     WeaponIcons[d].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
