@@ -103,10 +103,10 @@ public class DinoBotController : MonoBehaviour
         }
 		// The loss check runs every physics step, even for dead dinosaurs lying within range.
 		if (Vector3.Distance (player.transform.position, this.transform.position) < 10) {//если расстояние игрока и этого объекта <10
-			UnityEngine.Time.timeScale = 0;//время стоит
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Panel_Game").gameObject.SetActive (true);// панель активна
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Panel_Loose").gameObject.SetActive (true);// панель активна
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Reloading").gameObject.SetActive (false); // перезарядка неактивна
+			Time.timeScale = 0;//время стоит
+			GameObject.Find ("Canvas").transform.Find ("Panel_Game").gameObject.SetActive (true);// панель активна
+			GameObject.Find ("Canvas").transform.Find ("Panel_Loose").gameObject.SetActive (true);// панель активна
+			GameObject.Find ("Canvas").transform.Find ("Reloading").gameObject.SetActive (false); // перезарядка неактивна
 			Object.FindObjectOfType<LANRIDORFlurry> ().pSetEventStr ("User Lose");
 		}
 		if (isStarted && isAlive) {                             // если запущен и жив

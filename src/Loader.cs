@@ -49,12 +49,12 @@ public class Loader : MonoBehaviour
 		//проверка на количество уничтоженных врагов
 		if (botCount == 0 && !isActive) {
 			isActive = true;
-			UnityEngine.Time.timeScale = 0;
-            UnityEngine.GameObject.Find("Canvas").transform.Find("Panel_Game").gameObject.SetActive(true);
-            UnityEngine.GameObject.Find ("Canvas").transform.Find ("Panel_Win").gameObject.SetActive (true);
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Panel_Game").gameObject.SetActive (false);
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Reloading").gameObject.SetActive (false);
-			UnityEngine.GameObject.Find ("Canvas").transform.Find ("Panel_Win/Money").GetComponent<Text>().text = "+ "+(WinMoney*PlayerPrefs.GetInt ("currentlevel")).ToString();
+			Time.timeScale = 0;
+            GameObject.Find("Canvas").transform.Find("Panel_Game").gameObject.SetActive(true);
+            GameObject.Find ("Canvas").transform.Find ("Panel_Win").gameObject.SetActive (true);
+			GameObject.Find ("Canvas").transform.Find ("Panel_Game").gameObject.SetActive (false);
+			GameObject.Find ("Canvas").transform.Find ("Reloading").gameObject.SetActive (false);
+			GameObject.Find ("Canvas").transform.Find ("Panel_Win/Money").GetComponent<Text>().text = "+ "+(WinMoney*PlayerPrefs.GetInt ("currentlevel")).ToString();
 
             BotCounterText.GetComponent<Text>().text= (botCountMax-botCount).ToString()+" / "+ botCountMax.ToString();
             // Pay scales with level: WinMoney 100 on level 3 adds 300.
@@ -80,10 +80,10 @@ public class Loader : MonoBehaviour
         StartCoroutine("CounterText");
     }
     public void PauseOff(){
-		UnityEngine.Time.timeScale = 1f;
+		Time.timeScale = 1f;
 	}
 	public void Pause(){
-        UnityEngine.Time.timeScale = 0f;
+        Time.timeScale = 0f;
 
     }
 	public void GotoMenu()

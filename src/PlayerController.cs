@@ -469,7 +469,7 @@ public class PlayerController : MonoBehaviour
           anim.CrossFade("idle");  
         }else if (animstate == 4)
         { 
-         if (UnityEngine.Random.Range(1,3) == 2) {anim.CrossFade("bite");}
+         if (Random.Range(1,3) == 2) {anim.CrossFade("bite");}
          else {anim.CrossFade("bite");}
           
         }else if (animstate == 5)
